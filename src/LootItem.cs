@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a loot prefab.
+/// </summary>
+public class LootItem : MonoBehaviour{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Tells whether its camera is below the water level.
+/// </summary>
+public class UnderwaterCamera : MonoBehaviour{
+	public float waterLevel;
+
+	public bool isUnder { get { return transform.position.y < waterLevel; } }
+}
