@@ -100,11 +100,11 @@ public class AnimalBotController : MonoBehaviour{
 			_animator.CrossFade("idle");
 		}
 		else if(state == BotState.Run){
-			// Checks every animation state. Whatever the last state checked is decides whether
-			// "run" or "walk" plays.
+			// Plays "run" where the animation has a run state, else "walk".
 			foreach(AnimationState i in _animator){
 				if(i.name == "run"){
 					_animator.CrossFade("run");
+					break;
 				}
 				else{
 					_animator.CrossFade("walk");
@@ -222,9 +222,8 @@ wtmr-=Time.deltaTime;
 								transform.rotation = Quaternion.Euler(new Vector3(0, _tq.eulerAngles.y + 180, 0));
 							}
 
-							// After a hit, attackTimer counts down before canAttack turns true
-							// again. The first wait uses the starting value of 0, so it lasts one
-							// frame.
+							// After a hit, attackTimer counts down attackTime before canAttack
+							// turns true again.
 							if(!canAttack){
 								if(attackTimer <= 0){
 									attackTimer = attackTime;
@@ -242,6 +241,7 @@ wtmr-=Time.deltaTime;
 									PlaySound(soundAttack);
 									ChangeState(BotState.Attack);
 									canAttack = false;
+									attackTimer = attackTime;
 								}
 							}
 

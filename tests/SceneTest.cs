@@ -36,19 +36,40 @@ public abstract class SceneTest{
 		}
 	}
 
+	/// <summary>
+	/// Runs a frame, then gives the spawn point's first bot.
+	/// </summary>
+	protected static AnimalBotController Bot(string spawn = "AnimalSpawn"){
+		Engine.Step(0.02f);
+		return Find<SpawnAnimalBot>(spawn).bots[0].GetComponent<AnimalBotController>();
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual){
+		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "off by " + Vector3.Distance(expected, actual));
+	}
+
+	protected static float Yaw(Component c){
+		return c.transform.rotation.eulerAngles.y;
+	}
+
 	protected static T Find<T>(string name){
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	public static string Output(Action action, bool error = false){
+	/// <summary>
+	/// What the action writes to the console, errors included.
+	/// </summary>
+	public static string Output(Action action){
+		TextWriter output = Console.Out, error = Console.Error;
 		StringWriter writer = new StringWriter();
-		TextWriter old = error ? Console.Error : Console.Out;
-		if(error) Console.SetError(writer); else Console.SetOut(writer);
+		Console.SetOut(writer);
+		Console.SetError(writer);
 		try{
 			action();
 		}
 		finally{
-			if(error) Console.SetError(old); else Console.SetOut(old);
+			Console.SetOut(output);
+			Console.SetError(error);
 		}
 		return writer.ToString();
 	}
