@@ -46,14 +46,13 @@ public class AnimalTests : SceneTest{
 
 	[Fact]
 	public void HurtBotLosesHealthAndChangesMood(){
-		AnimalBotController bot = Bot();
+		AnimalBotController bot = Bot(), weak = Bot("AnimalSpawn", 1);
 		bot.GetHit(3);
 		Assert.Equal(7, bot.healthCurrent);
 		Assert.True(bot.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(bot.soundGetHit, bot.GetComponent<AudioSource>().clip);
 		bot.GetHit(-5);
 		Assert.Equal(10, bot.healthCurrent);
-		AnimalBotController weak = bot.parentSpawnPoint.bots[1].GetComponent<AnimalBotController>();
 		weak.isAggressive = BotAggressiveness.Weak;
 		weak.GetHit(1);
 		bot.GetHit(1);
@@ -97,8 +96,7 @@ public class AnimalTests : SceneTest{
 
 	[Fact]
 	public void DeathCountsLootsAndRemovesTheBody(){
-		AnimalBotController bot = Bot(), other = bot.parentSpawnPoint.bots[1].GetComponent<AnimalBotController>();
-		AnimalBotController fish = Find<SpawnAnimalBot>("FishSpawn").bots[0].GetComponent<AnimalBotController>();
+		AnimalBotController bot = Bot(), other = Bot("AnimalSpawn", 1), fish = Bot("FishSpawn");
 		PlayerData data = gc.playerData;
 		bot.GetHit(100);
 		Assert.Equal(0, bot.healthCurrent);
@@ -126,8 +124,7 @@ public class AnimalTests : SceneTest{
 
 	[Fact]
 	public void BorderTurnsBotsBackAndDestroysThoseLeftInside(){
-		AnimalBotController bot = Bot(), dead = bot.parentSpawnPoint.bots[1].GetComponent<AnimalBotController>();
-		AnimalBotController fish = Find<SpawnAnimalBot>("FishSpawn").bots[0].GetComponent<AnimalBotController>();
+		AnimalBotController bot = Bot(), dead = Bot("AnimalSpawn", 1), fish = Bot("FishSpawn");
 		Collider border = new GameObject("Border").AddComponent<Collider>();
 		border.tag = "botBorder";
 		bot.moveSpeed = 0;

@@ -37,11 +37,11 @@ public abstract class SceneTest{
 	}
 
 	/// <summary>
-	/// Runs a frame, then gives the spawn point's first bot.
+	/// Runs a frame, then gives one of the spawn point's bots.
 	/// </summary>
-	protected static AnimalBotController Bot(string spawn = "AnimalSpawn"){
+	protected static AnimalBotController Bot(string spawn = "AnimalSpawn", int index = 0){
 		Engine.Step(0.02f);
-		return Find<SpawnAnimalBot>(spawn).bots[0].GetComponent<AnimalBotController>();
+		return Find<SpawnAnimalBot>(spawn).bots[index].GetComponent<AnimalBotController>();
 	}
 
 	protected static void Near(Vector3 expected, Vector3 actual){

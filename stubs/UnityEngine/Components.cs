@@ -9,7 +9,6 @@ namespace UnityEngine {
 	/// <summary>
 	/// Names a component that AddComponent adds first.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute {
 		public Type type;
 

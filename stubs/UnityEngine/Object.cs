@@ -257,7 +257,7 @@ namespace UnityEngine {
 			foreach (string message in new[] { "Start", "FixedUpdate", "Update" }) {
 				foreach (MonoBehaviour m in live) {
 					if (m && m.enabled && m.gameObject.activeInHierarchy && (message != "Start" || !m.started)) {
-						m.started = true;
+						m.started |= message == "Start";
 						m.Call(message);
 					}
 				}
