@@ -6,6 +6,15 @@ using Xunit;
 /// The jobs of AnimalBotController, SpawnAnimalBot, BotHPBar and botfish.
 /// </summary>
 public class AnimalTests : SceneTest{
+	/// <summary>
+	/// The bot is destroyed and off both spawn lists.
+	/// </summary>
+	static void Gone(AnimalBotController bot){
+		Assert.True(bot == null);
+		Assert.DoesNotContain(bot.gameObject, SpawnAnimalBot.Bots);
+		Assert.DoesNotContain(bot.gameObject, bot.parentSpawnPoint.bots);
+	}
+
 	[Fact]
 	public void SpawnPointFillsAndRefills(){
 		SpawnAnimalBot spawn = Bot().parentSpawnPoint;
@@ -117,9 +126,7 @@ public class AnimalTests : SceneTest{
 		Assert.Equal(new[] { 2, 1 }, data.counterKilled);
 		Assert.True(fish == null && data.xp == 100);
 		Run(0.2f);
-		Assert.True(bot == null);
-		Assert.DoesNotContain(bot.gameObject, SpawnAnimalBot.Bots);
-		Assert.DoesNotContain(bot.gameObject, bot.parentSpawnPoint.bots);
+		Gone(bot);
 	}
 
 	[Fact]
@@ -149,8 +156,7 @@ public class AnimalTests : SceneTest{
 		Run(4.1f);
 		Assert.True(bot.GetComponent<Collider>().isTrigger && bot.isAlive);
 		Run(10f);
-		Assert.True(bot == null);
-		Assert.DoesNotContain(bot.gameObject, SpawnAnimalBot.Bots);
+		Gone(bot);
 	}
 
 	[Fact]
@@ -159,14 +165,11 @@ public class AnimalTests : SceneTest{
 		bot.transform.position = new Vector3(0, 1, 125);
 		fish.transform.position = new Vector3(0, 1, 175);
 		Engine.Step(0.02f);
-		Assert.True(bot == null && fish);
-		Assert.DoesNotContain(bot.gameObject, SpawnAnimalBot.Bots);
-		Assert.DoesNotContain(bot.gameObject, bot.parentSpawnPoint.bots);
+		Gone(bot);
+		Assert.True(fish);
 		fish.transform.position = new Vector3(0, 1, 185);
 		Run(0.04f);
-		Assert.True(fish == null);
-		Assert.DoesNotContain(fish.gameObject, SpawnAnimalBot.Bots);
-		Assert.DoesNotContain(fish.gameObject, fish.parentSpawnPoint.bots);
+		Gone(fish);
 	}
 
 	[Fact]
