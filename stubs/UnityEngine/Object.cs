@@ -26,7 +26,7 @@ namespace UnityEngine {
 		public static T FindObjectOfType<T>() where T : Object { return Live<T>().FirstOrDefault(); }
 
 		public static void Destroy(GameObject obj) {
-			if(obj){
+			if (obj) {
 				obj.Remove();
 			}
 		}
