@@ -235,9 +235,8 @@ wtmr-=Time.deltaTime;
 							} 
 							else{
 								if(Vector3.Distance(GameController.Instance.pltr.position, attackingPlace.transform.position) < distToAttack){
-									// Damage is an int from damage/2 up to damage-1. With damage =
-									// 1 the range is 0 to 0, so no health is lost.
-									gameController.playerData.ChangeHealth(-Random.Range(damage / 2, damage));
+									// Damage is an int from damage/2 up to damage.
+									gameController.playerData.ChangeHealth(-Random.Range(damage / 2, damage + 1));
 									PlaySound(soundAttack);
 									ChangeState(BotState.Attack);
 									canAttack = false;
@@ -294,9 +293,8 @@ wtmr-=Time.deltaTime;
 	}
 
 	void PlaySound(AudioClip clip){
-		if(hasSound){
-			// A non-null clip is required whenever hasSound is true. The clip is reassigned only
-			// when its name differs.
+		if(hasSound && clip != null){
+			// A null clip plays nothing. The clip is reassigned only when its name differs.
 			if(sound.clip == null || sound.clip.name != clip.name){
 				sound.clip = clip;
 			}

@@ -50,6 +50,8 @@ on=false;
 }
 }
 else{
+prain.enableEmission=false;
+prain2.enableEmission=false;
 if(t>=timer){
 t=0;
 timer=Random.Range(30,60);

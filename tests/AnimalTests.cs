@@ -60,6 +60,7 @@ public class AnimalTests : SceneTest{
 		Assert.Equal(7, bot.healthCurrent);
 		Assert.True(bot.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(bot.soundGetHit, bot.GetComponent<AudioSource>().clip);
+		bot.soundGetHit = null;
 		bot.GetHit(-5);
 		Assert.Equal(10, bot.healthCurrent);
 		weak.isAggressive = BotAggressiveness.Weak;
@@ -80,7 +81,7 @@ public class AnimalTests : SceneTest{
 		bot.isAggressive = BotAggressiveness.Aggressive;
 		bot.transform.position = new Vector3(0, 1, 4);
 		Engine.Step(0.02f);
-		Assert.InRange(data.health, 91, 95);
+		Assert.InRange(data.health, 90, 95);
 		Near(new Vector3(0, 0, -1), bot.transform.forward);
 		Assert.True(bot._animator.IsPlaying("attack"));
 		Assert.Same(bot.soundAttack, bot.GetComponent<AudioSource>().clip);
@@ -90,6 +91,10 @@ public class AnimalTests : SceneTest{
 		Assert.Equal(health, data.health);
 		Assert.Equal(at, bot.transform.position);
 		Run(0.2f);
+		Assert.True(data.health < health);
+		health = data.health;
+		bot.damage = 1;
+		Run(5);
 		Assert.True(data.health < health);
 	}
 

@@ -97,8 +97,8 @@ public class WorldTests : SceneTest{
 		Rain rain = Find<Rain>("Rain");
 		RandomRain random = rain.GetComponent<RandomRain>();
 		random.timer = 0.01f;
-		Engine.Step(0.02f);
-		Assert.False(rain.on);
+		Run(0.04f);
+		Assert.False(rain.on || rain.prain.enableEmission || rain.prain2.enableEmission);
 		Assert.InRange(random.timer, 60, 240);
 		random.timer = 0.01f;
 		Engine.Step(0.02f);
