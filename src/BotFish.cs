@@ -20,7 +20,7 @@ far=false;
 }else{
 // far makes the fish turn only once per trip out, until it returns within 50 units.
 if(!far){
-	transform.Rotate(Vector3.up,Random.RandomRange(160,180));
+	transform.Rotate(Vector3.up,Random.Range(160,180));
 	far=true;
 }
 }

@@ -150,7 +150,6 @@ namespace UnityEngine {
 
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 
-		public static int RandomRange(int min, int max) { return Range(min, max); }
 	}
 
 	/// <summary>
