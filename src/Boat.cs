@@ -29,7 +29,7 @@ inBoat=false;
 pltr.GetComponent<Rigidbody>().useGravity=true;
 pltr.GetComponent<FirstPersonController>().m_UseHeadBob = true;
 // The button is hidden with a zero scale, so the object stays active.
-btn.transform.localScale=new Vector3(0,0,0);
+btn.transform.localScale=Vector3.zero;
 }
 void OnTriggerEnter(Collider col){
 if(col.CompareTag("Player")){
@@ -39,7 +39,7 @@ if(timer==0){
 	pltr.GetComponent<AudioSource>().enabled=false;
 	pltr.GetComponent<Rigidbody>().useGravity=false;
 	pltr.GetComponent<FirstPersonController>().m_UseHeadBob = false;
-	btn.transform.localScale=new Vector3(1,1,1);
+	btn.transform.localScale=Vector3.one;
 pltr.rotation=Quaternion.Euler(new Vector3(pltr.rotation.eulerAngles.x,
 transform.rotation.eulerAngles.y,pltr.rotation.eulerAngles.z));
     // The button needs this boat so that SkipBoat can release the player.

@@ -25,7 +25,7 @@ public class BotHPBar : MonoBehaviour{
 		// Updates only while the renderer is visible. With healthMax 10 and 4 health, red is 0.4
 		// and white is 0.6.
 		if(rend.isVisible) {
-			percentage = (float)bot.healthCurrent/(float)bot.healthMax;
+			percentage = (float)bot.healthCurrent/bot.healthMax;
 			redBar.localScale = new Vector3(percentage, redBar.localScale.y, redBar.localScale.z);
 			whiteBar.localScale = new Vector3(1-percentage, redBar.localScale.y, redBar.localScale.z);
 			transform.rotation = camTrf.rotation; 

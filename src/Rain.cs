@@ -37,7 +37,7 @@ prain2.Play();
 prain.enableEmission=true;
 prain2.enableEmission=true;
 }
-(prain.transform.position)=new Vector3(trCamera.transform.position.x,195f,trCamera.position.z);
+prain.transform.position=new Vector3(trCamera.position.x,195f,trCamera.position.z);
 aus.volume=1f;
 
 if(t>=timer){
