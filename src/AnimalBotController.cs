@@ -94,15 +94,15 @@ public class AnimalBotController : MonoBehaviour{
 		}
 	}
 
-	void ChangeState(BotState a){
-		state = a;
+	void ChangeState(BotState newState){
+		state = newState;
 		if(state == BotState.Idle){
 			_animator.CrossFade("idle");
 		}
 		else if(state == BotState.Run){
 			// Plays "run" where the animation has a run state, else "walk".
-			foreach(AnimationState i in _animator){
-				if(i.name == "run"){
+			foreach(AnimationState animState in _animator){
+				if(animState.name == "run"){
 					_animator.CrossFade("run");
 					break;
 				}
@@ -328,8 +328,8 @@ wtmr-=Time.deltaTime;
 		// A kinematic body stops physics from moving the corpse until DelayedDestroy removes it.
 		GetComponent<Rigidbody>().isKinematic = true;
 
-		foreach(AnimationState i in _animator){
-			if(i.name == "death")
+		foreach(AnimationState animState in _animator){
+			if(animState.name == "death")
 				_animator.CrossFade("death");
 		}
 		GameController.Instance.PlayerXPAdd(50);
