@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of AnimalBotController, SpawnAnimalBot, BotHPBar and botfish.
+/// Tests of AnimalBotController, SpawnAnimalBot, BotHPBar and botfish.
 /// </summary>
 public class AnimalTests : SceneTest{
 	/// <summary>

@@ -6,7 +6,7 @@ using nyUG2232BWH707VXsDi6085WT;
 using Yd6245YtK518swqWs3048MiNi;
 
 /// <summary>
-/// The jobs of the boat, the weather and the UI.
+/// Tests of the boat, the weather and the UI.
 /// </summary>
 public class WorldTests : SceneTest{
 	Boat Board(){
