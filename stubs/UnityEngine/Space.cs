@@ -150,7 +150,6 @@ namespace UnityEngine {
 		public static int Range(int min, int max) { return random.Next(min, max); }
 
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-
 	}
 
 	/// <summary>
